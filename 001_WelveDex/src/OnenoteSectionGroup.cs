@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
-using WelveDex.ExtensionMethods;
 using Microsoft.Office.Interop.OneNote;
 
 namespace WelveDex

@@ -219,7 +219,7 @@ namespace OneNoteSortNamespace {
             // Saved before sorting so the rebuild can reselect the same item by path.
             _selectedNodeFullPath = treeView.SelectedNode.FullPath;
 
-            var sortBy = sortByNameRadioButton.Checked ? SortBy.PageName : SortBy.LastModified;
+            var sortBy = sortByNameRadioButton.Checked ? SortBy.Name : SortBy.LastModifiedTime;
             // SortOrder comes from System.Data.SqlClient through the using alias at the top; only
             // its Ascending and Descending values are used.
             var sortOrder = (ascendingRadioButton.Checked ? SortOrder.Ascending : SortOrder.Descending);
