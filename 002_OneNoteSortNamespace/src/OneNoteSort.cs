@@ -59,7 +59,11 @@ namespace OneNoteSortNamespace {
             sortButton.Enabled = false;
             sortSummaryLabel.Text = string.Empty;
 
+            // Under Mono, clearing a tree whose selected node is a notebook selects the next one and
+            // stores its path; the path is kept across the clear so the rebuild reselects the item.
+            var selectedNodeFullPath = _selectedNodeFullPath;
             treeView.Nodes.Clear();
+            _selectedNodeFullPath = selectedNodeFullPath;
             // If construction throws, the process exits inside the catch, so the loop below never
             // sees a null hierarchy.
             OnenoteHierarchy hierarchy = null;
