@@ -15,9 +15,9 @@ namespace WelveDex
 
         public OnenoteOutline(XElement el, XNamespace ns)
         {
-            // Collects OEChildren at every depth, in document order. The other properties are not
-            // filled here.
-            OutlineElementChildren = el.Descendants(ns + "OEChildren").Select(oeChild => new OnenoteOutlineElementChildren(oeChild, ns)).ToList();
+            // Collects the outline's own OEChildren; each lists the elements nested in it. The other
+            // properties are not filled here.
+            OutlineElementChildren = el.Elements(ns + "OEChildren").Select(oeChild => new OnenoteOutlineElementChildren(oeChild, ns)).ToList();
         }
     }
 }

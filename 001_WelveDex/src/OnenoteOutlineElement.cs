@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Xml.Linq;
 
 namespace WelveDex
@@ -16,9 +17,9 @@ namespace WelveDex
         /// <param name="ns">XML namespace</param>
         public OnenoteOutlineElement(XElement oe, XNamespace ns)
         {
-            // Value joins the text of all descendant nodes and drops the markup. The remaining
-            // properties keep their defaults (null, DateTime.MinValue).
-            Text = oe.Value;
+            // Joins the text of the descendant nodes that no nested OE holds and drops the markup.
+            // The remaining properties keep their defaults (null, DateTime.MinValue).
+            Text = string.Concat(oe.DescendantNodes().OfType<XText>().Where(t => t.Ancestors(ns + "OE").First() == oe).Select(t => t.Value));
         }
 
         /// <summary>

@@ -219,9 +219,8 @@ namespace WelveDex
             OnenoteApplication.GetPageContent(Id, out _pageContentXml);
             var pageContent = XDocument.Parse(_pageContentXml);
 
-            // Expects at least one Title element; with none, FirstOrDefault returns null and
-            // reading Value throws.
-            Title = pageContent.Descendants(OnNamespace + "Title").Select(el => el).FirstOrDefault().Value;
+            // A page without a Title element, such as a new untitled one, leaves Title null.
+            Title = pageContent.Descendants(OnNamespace + "Title").Select(el => el).FirstOrDefault()?.Value;
             Outlines = pageContent.Descendants(OnNamespace + "Outline")
                     .Select(outline => new OnenoteOutline(outline, OnNamespace))
                     .ToList();

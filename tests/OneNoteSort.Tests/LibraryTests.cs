@@ -47,8 +47,13 @@ namespace OneNoteSort.Tests
             var backlog = new OnenoteHierarchy().CurrentPage;
             backlog.ProcessPageContent();
             Assert.Equal("Backlog", backlog.Title);
+            // A sub-bullet is listed once, after its parent, and its text is not in the parent's.
             var texts = backlog.Outlines.Single().OutlineElementChildren.Single().OutlineElements.Select(oe => oe.Text);
-            Assert.Equal(new[] { "Fix the login page", "Write the user guide" }, texts);
+            Assert.Equal(new[] { "Fix the login page", "Check the password reset", "Write the user guide" }, texts);
+
+            var untitled = Section(new OnenoteHierarchy(), "Projects").Pages[0];
+            untitled.ProcessPageContent();
+            Assert.Null(untitled.Title);
         }
 
         [Fact]
