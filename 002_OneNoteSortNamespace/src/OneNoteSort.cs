@@ -46,17 +46,20 @@ namespace OneNoteSortNamespace {
         private void BuildTree() {
             // Image indexes are positional: 0 and 1 for notebooks and section groups, 2 for
             // sections, 3 to 5 for pages by level. Reordering these Adds changes every node's
-            // icon.
-            treeView.ImageList = new ImageList();
-            treeView.ImageList.Images.Add(Image.FromFile("locker.ico"));
-            treeView.ImageList.Images.Add(Image.FromFile("locker.ico"));
-            treeView.ImageList.Images.Add(Image.FromFile("redsection.ico"));
-            treeView.ImageList.Images.Add(Image.FromFile("greenpage.ico"));
-            treeView.ImageList.Images.Add(Image.FromFile("greenpage2.ico"));
-            treeView.ImageList.Images.Add(Image.FromFile("greenpage3.ico"));
-            treeView.ImageList.Images.Add(Image.FromFile("Mira-Notes.ico"));
+            // icon. The list is loaded on the first build and kept by later rebuilds.
+            if (treeView.ImageList == null) {
+                treeView.ImageList = new ImageList();
+                treeView.ImageList.Images.Add(Image.FromFile("locker.ico"));
+                treeView.ImageList.Images.Add(Image.FromFile("locker.ico"));
+                treeView.ImageList.Images.Add(Image.FromFile("redsection.ico"));
+                treeView.ImageList.Images.Add(Image.FromFile("greenpage.ico"));
+                treeView.ImageList.Images.Add(Image.FromFile("greenpage2.ico"));
+                treeView.ImageList.Images.Add(Image.FromFile("greenpage3.ico"));
+                treeView.ImageList.Images.Add(Image.FromFile("Mira-Notes.ico"));
+            }
 
             sortButton.Enabled = false;
+            navigateToButton.Enabled = false;
             sortSummaryLabel.Text = string.Empty;
 
             // Under Mono, clearing a tree whose selected node is a notebook selects the next one and
@@ -119,9 +122,9 @@ namespace OneNoteSortNamespace {
                 }
             }
 
-            // Assumes the stored path matched a rebuilt node. If the item was renamed or removed,
-            // SelectedNode can be null and the Expand calls throw.
-            if (!string.IsNullOrEmpty(_selectedNodeFullPath)) {
+            // If the item was renamed or removed, no rebuilt node matches the stored path and
+            // nothing is selected.
+            if (treeView.SelectedNode != null) {
                 UpdateUiLabels();
 
                 // A recursive sort affects every level, so the whole subtree is expanded to show
@@ -436,9 +439,9 @@ namespace OneNoteSortNamespace {
 
         private void OnNavigateToButtonClick(object sender, EventArgs e) {
             var objectId = ((OnenoteBaseType) treeView.SelectedNode.Tag).Id;
-            // A new note application COM object is created on every click and used only to
-            // navigate to the item's id.
-            var oneNote = new ApplicationClass();
+            // The item's own note application object, shared by the whole hierarchy, navigates to
+            // its id; no new COM object is created per click.
+            var oneNote = ((OnenoteBaseType) treeView.SelectedNode.Tag).OnenoteApplication;
             oneNote.NavigateTo(objectId);
             treeView.Focus();
         }

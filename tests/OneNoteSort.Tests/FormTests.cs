@@ -88,6 +88,14 @@ namespace OneNoteSort.Tests
                 Control<Button>(form, "refreshTreeButton").PerformClick();
                 Assert.Equal(new[] { "Zoey", "Adam", "Mike" }, Texts(Node(form, "Work", "Contacts")));
                 Assert.Equal("Work", Control<TreeView>(form, "treeView").SelectedNode.Text);
+
+                // When the selected item was renamed, the refresh leaves nothing selected.
+                Control<TreeView>(form, "treeView").SelectedNode = Node(form, "Personal");
+                File.WriteAllText(FilePath, File.ReadAllText(FilePath).Replace("nickname=\"Personal\"", "nickname=\"Home\""));
+                Control<Button>(form, "refreshTreeButton").PerformClick();
+                Assert.Null(Control<TreeView>(form, "treeView").SelectedNode);
+                Assert.False(Control<Button>(form, "sortButton").Enabled);
+                Assert.False(Control<Button>(form, "navigateToButton").Enabled);
             }
         }
     }
