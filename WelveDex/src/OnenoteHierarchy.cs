@@ -59,23 +59,23 @@ namespace WelveDex
 
     void BuildOnenoteObjectHierarchy(string onenoteHierarchyXml)
     {
-      XDocument o = XDocument.Parse(onenoteHierarchyXml);
+      XDocument hierarchyDocument = XDocument.Parse(onenoteHierarchyXml);
 
       // Element names must carry the root's namespace, otherwise the Notebook lookup matches
       // nothing.
       var onNamespace = GetNamespace(onenoteHierarchyXml);
 
-      Notebooks = o
+      Notebooks = hierarchyDocument
         .Descendants(onNamespace + "Notebook")
         .Select(notebookXElement => new OnenoteNotebook(
           this, notebookXElement, onNamespace, OneNoteApp))
         .ToList();
     }
 
-    static XNamespace GetNamespace(string notebookXml)
+    static XNamespace GetNamespace(string hierarchyXml)
     {
       XNamespace result = null;
-      XDocument oneDoc = XDocument.Parse(notebookXml);
+      XDocument oneDoc = XDocument.Parse(hierarchyXml);
       // An empty document leaves the namespace null.
       if (oneDoc.Root != null)
         result = oneDoc.Root.Name.Namespace;

@@ -158,7 +158,7 @@ namespace WelveDex
 		{ 
             // Counts every descendant, for example 2 children, one of which has 3 children: 2 + 3
             // = 5.
-            get { return this.Pages.Count + this.Pages.Sum(page => { return page.RecursiveSubPageCount; }); } 
+            get { return this.Pages.Count + this.Pages.Sum(page => page.RecursiveSubPageCount); } 
 		}
 
 
@@ -220,7 +220,7 @@ namespace WelveDex
             var pageContent = XDocument.Parse(_pageContentXml);
 
             // A page without a Title element, such as a new untitled one, leaves Title null.
-            Title = pageContent.Descendants(OnNamespace + "Title").Select(el => el).FirstOrDefault()?.Value;
+            Title = pageContent.Descendants(OnNamespace + "Title").FirstOrDefault()?.Value;
             Outlines = pageContent.Descendants(OnNamespace + "Outline")
                     .Select(outline => new OnenoteOutline(outline, OnNamespace))
                     .ToList();

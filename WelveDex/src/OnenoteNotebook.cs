@@ -28,9 +28,9 @@ namespace WelveDex
             {
                 // Sections in the recycle bin are left out at this level; each group's total is
                 // added as the group computes it.
-                int a = Sections.Count(s => !s.IsInRecycleBin);
-                a += SectionGroups.Sum(sectionGroup => sectionGroup.TotalSectionCount);
-                return a;
+                int sectionCount = Sections.Count(s => !s.IsInRecycleBin);
+                sectionCount += SectionGroups.Sum(sectionGroup => sectionGroup.TotalSectionCount);
+                return sectionCount;
             }
         }
 
@@ -72,7 +72,7 @@ namespace WelveDex
             // Only direct child elements in the given namespace are read; any other children are
             // ignored.
             Sections = notebookXElement.Elements().Where(sectionXElement => sectionXElement.Name == OnNamespace + "Section").Select(sectionXElement => new OnenoteSection(this, sectionXElement, OnNamespace, OnenoteApplication)).ToList();
-            SectionGroups = notebookXElement.Elements().Where(sectionXElement => sectionXElement.Name == OnNamespace + "SectionGroup").Select(sectionXElement => new OnenoteSectionGroup(this, sectionXElement, OnNamespace, OnenoteApplication)).ToList();
+            SectionGroups = notebookXElement.Elements().Where(sectionGroupXElement => sectionGroupXElement.Name == OnNamespace + "SectionGroup").Select(sectionGroupXElement => new OnenoteSectionGroup(this, sectionGroupXElement, OnNamespace, OnenoteApplication)).ToList();
         }
 
         /// <summary>

@@ -212,9 +212,7 @@ namespace WelveDex
                     allPages = AddPageWithSubPagesToFlatPageList(allPages, onenotePage);
 
                 // Depth-first order: the first page flagged as viewed wins; null if none is.
-                var page = allPages.Find(p => p.IsCurrentlyViewed);
-
-                return page;
+                return allPages.Find(p => p.IsCurrentlyViewed);
             }
         }
 

@@ -78,38 +78,38 @@ namespace WelveDex
         /// Instantiates a section group object with the specified XML element, namespace object and application object, all of which represent a single notebook.
         /// </summary>
         /// <param name="parent">The notebook or section group that contains this section group</param>
-        /// <param name="notebookXElement">The XML element containing the section group info</param>
+        /// <param name="sectionGroupXElement">The XML element containing the section group info</param>
         /// <param name="onNamespace">The OneNote namespace</param>
         /// <param name="onApp">The OneNote application object</param>
-        public OnenoteSectionGroup(OnenoteNotebookOrSectionGroup parent, XElement notebookXElement, XNamespace onNamespace, Application onApp)
+        public OnenoteSectionGroup(OnenoteNotebookOrSectionGroup parent, XElement sectionGroupXElement, XNamespace onNamespace, Application onApp)
         {
-            _xElementRepresentation = notebookXElement;
+            _xElementRepresentation = sectionGroupXElement;
             Parent = parent;
             // A direct child of a notebook takes that notebook; deeper groups take the parent's
             // ParentNotebook, so the parent must already have it set.
             ParentNotebook = parent is OnenoteNotebook ? (OnenoteNotebook)parent : parent.ParentNotebook;
-            Id = (string)notebookXElement.Attribute("ID");
-            Name = (string)notebookXElement.Attribute("name");
+            Id = (string)sectionGroupXElement.Attribute("ID");
+            Name = (string)sectionGroupXElement.Attribute("name");
             // Convert.ToDateTime returns DateTime.MinValue when the attribute is missing, and
             // throws if the text is not a date.
-            LastModifiedTime = Convert.ToDateTime((string)notebookXElement.Attribute("lastModifiedTime"));
-            NickName = (string)notebookXElement.Attribute("nickname");
-            Path = (string)notebookXElement.Attribute("path");
+            LastModifiedTime = Convert.ToDateTime((string)sectionGroupXElement.Attribute("lastModifiedTime"));
+            NickName = (string)sectionGroupXElement.Attribute("nickname");
+            Path = (string)sectionGroupXElement.Attribute("path");
             // A missing boolean attribute is read as false rather than causing an error.
-            IsCurrentlyViewed = (bool?)notebookXElement.Attribute("isCurrentlyViewed") ?? false;
-            IsRecycleBin = (bool?)notebookXElement.Attribute("isRecycleBin") ?? false;
-            ReadOnly = (bool?)notebookXElement.Attribute("readOnly") ?? false;
+            IsCurrentlyViewed = (bool?)sectionGroupXElement.Attribute("isCurrentlyViewed") ?? false;
+            IsRecycleBin = (bool?)sectionGroupXElement.Attribute("isRecycleBin") ?? false;
+            ReadOnly = (bool?)sectionGroupXElement.Attribute("readOnly") ?? false;
             OnNamespace = onNamespace;
             OnenoteApplication = onApp;
             // Only direct children named Section in the OneNote namespace are taken; deeper
             // sections are read by the nested groups.
-            Sections = notebookXElement.Elements()
+            Sections = sectionGroupXElement.Elements()
                 .Where(sectionXElement => sectionXElement.Name == OnNamespace + "Section")
                 .Select(sectionXElement => new OnenoteSection(this, sectionXElement, OnNamespace, OnenoteApplication))
                 .ToList();
             // Each child group's constructor calls this method again, so the whole subtree is
             // built before this constructor returns.
-            SectionGroups = BuildSectionGoupTree(notebookXElement);
+            SectionGroups = BuildSectionGroupTree(sectionGroupXElement);
         }
 
         /// <summary>
@@ -117,15 +117,14 @@ namespace WelveDex
         /// </summary>
         /// <param name="notebookXElement">The XML element representing the section group or notebook from which to build to tree</param>
         /// <returns>The section groups directly contained in the element</returns>
-        private List<OnenoteSectionGroup> BuildSectionGoupTree(XElement notebookXElement)
+        private List<OnenoteSectionGroup> BuildSectionGroupTree(XElement notebookXElement)
         {
             // This instance is the parent of each new group, which needs the OnNamespace and
             // OnenoteApplication set earlier in the constructor.
-            var returnObj = notebookXElement.Elements()
-                .Where(sectionXElement => sectionXElement.Name == OnNamespace + "SectionGroup")
-                .Select(sectionXElement => new OnenoteSectionGroup(this, sectionXElement, OnNamespace, OnenoteApplication))
+            return notebookXElement.Elements()
+                .Where(sectionGroupXElement => sectionGroupXElement.Name == OnNamespace + "SectionGroup")
+                .Select(sectionGroupXElement => new OnenoteSectionGroup(this, sectionGroupXElement, OnNamespace, OnenoteApplication))
                 .ToList();
-            return returnObj;
         }
 
         /// <summary>
