@@ -74,8 +74,7 @@ namespace OneNoteSortNamespace {
                 hierarchy = new OnenoteHierarchy();
             }
             catch (Exception exception) {
-                var s = exception.Message + "\n\nThis application will now abort!";
-                MessageBox.Show(s, @"SortPages Error - ABORTING", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(exception.Message + "\n\nThis application will now abort!", @"SortPages Error - ABORTING", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Close();
                 System.Windows.Forms.Application.Exit();
                 Environment.Exit(-1);
@@ -108,12 +107,12 @@ namespace OneNoteSortNamespace {
                     if (sectionGroup.IsRecycleBin)
                         continue;
 
-                    var sectionGroupNode = notebookNode.Nodes.Add((sectionGroup).Name);
+                    var sectionGroupNode = notebookNode.Nodes.Add(sectionGroup.Name);
                     sectionGroupNode.Tag = sectionGroup;
                     sectionGroupNode.ForeColor = Color.Navy;
                     sectionGroupNode.ImageIndex = 1;
                     sectionGroupNode.SelectedImageIndex = 1;
-                    sectionGroupNode.ToolTipText = (sectionGroup).Name + @" - " + sectionGroup.TotalSectionCount + @" sections - " + sectionGroup.TotalPageCount + @" pages";
+                    sectionGroupNode.ToolTipText = sectionGroup.Name + @" - " + sectionGroup.TotalSectionCount + @" sections - " + sectionGroup.TotalPageCount + @" pages";
                     sectionGroupNode.ToolTipText = sectionGroup.LastModifiedTime.ToString();
                     if (sectionGroupNode.FullPath == _selectedNodeFullPath)
                         treeView.SelectedNode = sectionGroupNode;
@@ -141,11 +140,11 @@ namespace OneNoteSortNamespace {
         /// Adds a section node and all its pages under the given parent, which may be a notebook or
         /// a section group node.
         /// </summary>
-        private void AddSectionNode(TreeNode notebookNode, OnenoteSection section) {
+        private void AddSectionNode(TreeNode parentNode, OnenoteSection section) {
             // Tag holds the hierarchy object itself; the sort, navigate and label code all read it
             // back from the selected node.
-            var sectionNode = new TreeNode((section).Name) {Tag = section as OnenoteBaseType, ForeColor = Color.DarkRed, ImageIndex = 2, SelectedImageIndex = 2, ToolTipText = section.LastModifiedTime.ToString()};
-            notebookNode.Nodes.Add(sectionNode);
+            var sectionNode = new TreeNode(section.Name) {Tag = section, ForeColor = Color.DarkRed, ImageIndex = 2, SelectedImageIndex = 2, ToolTipText = section.LastModifiedTime.ToString()};
+            parentNode.Nodes.Add(sectionNode);
             if (sectionNode.FullPath == _selectedNodeFullPath)
                 treeView.SelectedNode = sectionNode;
 
@@ -170,7 +169,7 @@ namespace OneNoteSortNamespace {
         /// </summary>
         private void AddSubPageNodes(TreeNode pageNode, OnenotePage page) {
             foreach (OnenotePage subPage in page.Pages) {
-                var subPageNode = new TreeNode((subPage).Name);
+                var subPageNode = new TreeNode(subPage.Name);
                 subPageNode.Tag = subPage;
                 subPageNode.ForeColor = Color.Green;
                 // Icon follows page depth: PageLevel 1 maps to index 3, level 2 to 4, level 3 to
@@ -178,7 +177,7 @@ namespace OneNoteSortNamespace {
                 subPageNode.ImageIndex = subPage.PageLevel + 2;
                 subPageNode.SelectedImageIndex = subPage.PageLevel + 2;
 
-                subPageNode.ToolTipText = (subPage).Name + @" - " + subPage.RecursiveSubPageCount + @" subpages";
+                subPageNode.ToolTipText = subPage.Name + @" - " + subPage.RecursiveSubPageCount + @" subpages";
                 subPageNode.ToolTipText = subPage.LastModifiedTime.ToString();
                 pageNode.Nodes.Add(subPageNode);
                 if (subPageNode.FullPath == _selectedNodeFullPath)
@@ -197,18 +196,18 @@ namespace OneNoteSortNamespace {
                 AddSectionNode(sectionGroupNode, section);
             }
 
-            foreach (OnenoteSectionGroup sectionGroup1 in sectionGroup.SectionGroups) {
-                var sectionGroupNode1 = sectionGroupNode.Nodes.Add((sectionGroup1).Name);
-                sectionGroupNode1.Tag = sectionGroup1;
-                sectionGroupNode1.ForeColor = Color.Navy;
-                sectionGroupNode1.ImageIndex = 1;
-                sectionGroupNode1.SelectedImageIndex = 1;
-                sectionGroupNode1.ToolTipText = (sectionGroup1).Name + @" - " + sectionGroup1.SectionGroups.Count(sg => !sg.IsRecycleBin) + @" section groups - " + sectionGroup1.TotalSectionCount + @" sections - " + sectionGroup1.TotalPageCount + @" pages";
-                sectionGroupNode1.ToolTipText = sectionGroup1.LastModifiedTime.ToString();
-                if (sectionGroupNode1.FullPath == _selectedNodeFullPath)
-                    treeView.SelectedNode = sectionGroupNode1;
+            foreach (OnenoteSectionGroup childSectionGroup in sectionGroup.SectionGroups) {
+                var childSectionGroupNode = sectionGroupNode.Nodes.Add(childSectionGroup.Name);
+                childSectionGroupNode.Tag = childSectionGroup;
+                childSectionGroupNode.ForeColor = Color.Navy;
+                childSectionGroupNode.ImageIndex = 1;
+                childSectionGroupNode.SelectedImageIndex = 1;
+                childSectionGroupNode.ToolTipText = childSectionGroup.Name + @" - " + childSectionGroup.SectionGroups.Count(sg => !sg.IsRecycleBin) + @" section groups - " + childSectionGroup.TotalSectionCount + @" sections - " + childSectionGroup.TotalPageCount + @" pages";
+                childSectionGroupNode.ToolTipText = childSectionGroup.LastModifiedTime.ToString();
+                if (childSectionGroupNode.FullPath == _selectedNodeFullPath)
+                    treeView.SelectedNode = childSectionGroupNode;
 
-                AddSectionGroupToTree(sectionGroup1, sectionGroupNode1);
+                AddSectionGroupToTree(childSectionGroup, childSectionGroupNode);
             }
         }
 
@@ -229,7 +228,7 @@ namespace OneNoteSortNamespace {
             var sortBy = sortByNameRadioButton.Checked ? SortBy.Name : SortBy.LastModifiedTime;
             // SortOrder comes from System.Data.SqlClient through the using alias at the top; only
             // its Ascending and Descending values are used.
-            var sortOrder = (ascendingRadioButton.Checked ? SortOrder.Ascending : SortOrder.Descending);
+            var sortOrder = ascendingRadioButton.Checked ? SortOrder.Ascending : SortOrder.Descending;
             var recursiveSort = recursiveCheckbox.Checked;
 
             try {
@@ -256,14 +255,14 @@ namespace OneNoteSortNamespace {
                 BuildTree();
             }
             catch (Exception exception) {
-                var s = exception.Message;
+                var message = exception.Message;
                 // Replaces the text with "Invalid XML" only when the fourth space-separated word
                 // of the message is this error code; any other message is shown as is.
                 var messageParts = exception.Message.Split(' ');
                 if (messageParts.Length > 3 && messageParts[3] == "0x80042001") {
-                    s = "Invalid XML";
+                    message = "Invalid XML";
                 }
-                MessageBox.Show(s, @"Sorting failed!", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(message, @"Sorting failed!", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             treeView.Focus();
@@ -366,11 +365,11 @@ namespace OneNoteSortNamespace {
                 if (recursiveCheckbox.Checked) {
                     if (sectionGroup.Sections.Count > 1) {
                         sortSummary += Environment.NewLine;
-                        sortSummary += string.Format(@"All pages and all sections in all section groups in this section group will also be sorted.");
+                        sortSummary += @"All pages and all sections in all section groups in this section group will also be sorted.";
                         sortSummary += string.Format(@" There are {0} sections in this section group, with a total of {1} pages.", sectionGroup.TotalSectionCount, sectionGroup.TotalPageCount);
                     }
                     else {
-                        sortSummary += string.Format(@"All pages and all sections in all section groups in this section group will be sorted.");
+                        sortSummary += @"All pages and all sections in all section groups in this section group will be sorted.";
                         sortSummary += string.Format(@" There are {0} sections in this section group, with a total of {1} pages.", sectionGroup.TotalSectionCount, sectionGroup.TotalPageCount);
                     }
                 }
@@ -384,7 +383,7 @@ namespace OneNoteSortNamespace {
                 }
 
                 if (recursiveCheckbox.Checked) {
-                    sortSummary += string.Format(@"All pages and all sections in all section groups in this notebook will be sorted!");
+                    sortSummary += @"All pages and all sections in all section groups in this notebook will be sorted!";
 
                     sortSummary += string.Format(@" There are {0} sections in this notebook, with a total of {1} pages.", notebook.TotalSectionCount, notebook.TotalPageCount);
                 }
